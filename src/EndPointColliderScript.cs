@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class EndPointColliderScript : MonoBehaviour
+{
+
+	void Start ()
+	{
+	
+	}
+	
+	void Update ()
+	{
+	
+	}
+
+	void OnCollisionEnter (Collision collision)
+	{
+		// Sets the shared EndPoint flag; this script never clears it.
+		if (collision.gameObject.tag == "EndPoint") {
+		
+			StaticVariables.EndPoint = true;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it declares no fields or methods.
+/// </summary>
+public class PositionsGenerator : MonoBehaviour {
+
+
+
+}
