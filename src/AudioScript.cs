@@ -12,6 +12,7 @@ public class AudioScript : MonoBehaviour
 	public static AudioScript Instance {
 		get {
 			if (instance == null) {
+				instance = FindObjectOfType<AudioScript> ();
 			}
 			return instance;
 		}

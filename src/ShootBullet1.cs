@@ -25,6 +25,9 @@ public class ShootBullet1 : MonoBehaviour {
 
         if (Input.GetButton("Fire1") && Time.time > nextFire)
         {
+            nextFire = Time.time + fireRate;
+            GameObject clone = (GameObject)Instantiate(projectile, transform.position, transform.rotation);
+            clone.GetComponent<Rigidbody>().velocity = transform.forward * speed;
         }
 	}
 }
