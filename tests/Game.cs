@@ -21,13 +21,14 @@ static class Game
 		Engine.LoadScene = Scenes.Build;
 	}
 
-	// Loads a scene as the game does and runs its first frame.
+	// Loads a scene as the game does: built at the end of this frame, started on the next.
 	public static void Load (string scene)
 	{
 		Application.LoadLevel (scene);
-		Engine.Frame (1 / 60f);
-		Engine.Frame (1 / 60f);
+		Frame ();
 	}
+
+	public static void Frame () => Engine.Frame (1 / 60f);
 
 	// Starts a gameplay level and confirms its objective, as the player does.
 	public static void Level (int levelId)
