@@ -260,7 +260,7 @@ namespace UnityEngine
 		public static float timeSinceLevelLoad => (float)Engine.sinceLoad;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary }
+	public enum TouchPhase { Began, Moved }
 
 	public struct Touch
 	{

@@ -55,6 +55,8 @@ namespace UnityEngine
 		public T GetComponentInParent<T> () => gameObject.GetComponentInParent<T> ();
 
 		public void SendMessage (string methodName) => gameObject.SendMessage (methodName);
+
+		public void SendMessage (string methodName, object value) => gameObject.SendMessage (methodName, value);
 	}
 
 	public class Behaviour : Component
