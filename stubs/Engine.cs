@@ -37,7 +37,6 @@ namespace UnityEngine
 		public static void Reset ()
 		{
 			objects.ToList ().ForEach (Kill);
-			objects.Clear ();
 			pending.Clear ();
 			doomed.Clear ();
 			levels.Clear ();
@@ -131,7 +130,7 @@ namespace UnityEngine
 
 		internal static void Enable (MonoBehaviour b)
 		{
-			if (b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy)
+			if (Runs (b))
 				Call (b, "OnEnable");
 		}
 
