@@ -11,6 +11,7 @@ public class MenuTests
 	{
 		Fresh ();
 		Time.timeScale = 0;
+		AdNetwork.loaded = false;
 		Load ("Splash");
 		Frame ();
 		Assert.True (AdNetwork.loaded);
