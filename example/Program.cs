@@ -1,5 +1,5 @@
-// The start: plays the Unity player's part from the splash screen to a won level 1, as a user
-// would, at 60 frames a second. Every result printed comes from src/ through the stand-in.
+// The start: plays the Unity player's part from the splash screen to a won level 1 and its Next,
+// as a user would, at 60 frames a second. Every result printed comes from src/ through the stand-in.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -37,3 +37,9 @@ for (int i = 0; i < positions.childCount; i++) {
 Scenes.Run (0.5f);
 System.Console.WriteLine ("Success screen up: " + GameObject.Find ("SuccessScreen").activeInHierarchy);
 System.Console.WriteLine ("UnlockedLevels: " + PlayerPrefs.GetInt (StaticVariables.LevelsPrefs));
+
+// Next on the success screen opens the level carousel at the stored level.
+Object.FindObjectOfType<PauseMenuButtons> ().NextPressed ();
+Scenes.Run (2 / 60f);
+LevelSelection carousel = Object.FindObjectOfType<LevelSelection> ();
+System.Console.WriteLine ("Carousel shows: " + carousel.LevelNo.text + ", sprite " + carousel.sp.overrideSprite.name);

@@ -19,6 +19,9 @@ public static class Scenes
 		case "levelSelection":
 			LevelSelection ();
 			break;
+		case "LevelSelection":
+			Carousel ();
+			break;
 		case "GamePlaygunshipbattletrain":
 			GamePlay ();
 			break;
@@ -50,6 +53,22 @@ public static class Scenes
 		for (int i = 1; i <= 10; i++)
 			Make ("Lock", Make ("Level" + i, grid.Levels));
 		grid.LoadingScreen = Make ("LoadingScreen", null, false);
+	}
+
+	// The level carousel that Next on the success and pause screens opens.
+	static void Carousel ()
+	{
+		LevelSelection carousel = Make ("Carousel").AddComponent<LevelSelection> ();
+		carousel.Levels = new Sprite[10];
+		for (int i = 0; i < 10; i++)
+			carousel.Levels [i] = new Sprite { name = "Level" + (i + 1) };
+		carousel.sp = Make ("Preview").AddComponent<Image> ();
+		carousel.LevelNo = Label ("LevelNo");
+		carousel.loadingIMg = Make ("Loading");
+		carousel.farBtn = Make ("Forward");
+		carousel.BackBtn = Make ("Back");
+		carousel.LockBtn = Make ("Lock");
+		carousel.SelectBtn = Make ("Select");
 	}
 
 	static void GamePlay ()

@@ -25,9 +25,9 @@ public class AnimControl : MonoBehaviour
 
 	void Update ()
 	{
-		// While running, sprite, speed and sound are reapplied every frame; only Start_StopTrain
-		// stops them.
-		if (StartTrain) {
+		// While running, sprite, speed and sound are reapplied every frame until Start_StopTrain
+		// stops them or a check point is reached.
+		if (StartTrain && !StaticVariables.CheckPointNow) {
 			startButton.GetComponent<Image> ().overrideSprite = stopSprite;
 			anim ["Take 001"].speed = testspeed;
 			GameObject.Find ("SoundManager").SendMessage ("PlayTrainSound");

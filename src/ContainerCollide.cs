@@ -26,8 +26,8 @@ public class ContainerCollide : MonoBehaviour
 	{
 		yield return new WaitForSeconds (3);
 
-		// Progress advances only on level 8 and only up to the saved level.
-		if (StaticVariables.levelId <= PlayerPrefs.GetInt (StaticVariables.LevelsPrefs) &&StaticVariables.levelId==8) {
+		// Progress advances only on level 8 and only from the highest unlocked level.
+		if (StaticVariables.levelId == PlayerPrefs.GetInt (StaticVariables.LevelsPrefs) &&StaticVariables.levelId==8) {
 			PlayerPrefs.SetInt (StaticVariables.LevelsPrefs, PlayerPrefs.GetInt (StaticVariables.LevelsPrefs) + 1);		
 		}
 		GameManager.Instance.ObjectiveSucessFullScreen.SetActive (true);

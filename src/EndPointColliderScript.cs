@@ -15,7 +15,7 @@ public class EndPointColliderScript : MonoBehaviour
 
 	void OnCollisionEnter (Collision collision)
 	{
-		// Sets the shared EndPoint flag; this script never clears it.
+		// Sets the shared EndPoint flag; GameManagerScript.Start clears it.
 		if (collision.gameObject.tag == "EndPoint") {
 		
 			StaticVariables.EndPoint = true;

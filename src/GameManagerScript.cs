@@ -22,6 +22,7 @@ public class GameManagerScript : MonoBehaviour {
 		StaticVariables.isGamePause = false;
 		StaticVariables.isGameOver = false;
 		StaticVariables.isLevelComplete = false;
+		StaticVariables.EndPoint = false;
 		Intialize ();
 	}
 

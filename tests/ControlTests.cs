@@ -111,7 +111,10 @@ public class ControlTests
 		}
 		Assert.True (Shown ("AnimTrain"));
 		Assert.Equal ((0f, 0f), (control.slider.value, take.speed));
-		Run (5.9f);
+		float stopped = take.time;
+		Run (1);
+		Assert.Equal ((0f, stopped), (take.speed, take.time));
+		Run (4.9f);
 		Assert.False (Shown ("SuccessScreen"));
 		Run (0.2f);
 		Assert.True (Shown ("SuccessScreen"));
@@ -123,8 +126,10 @@ public class ControlTests
 	{
 		AnimControl control = Train ();
 		Find ("Front").SendMessage ("OnTriggerEnter", Make ("Gap", null, true, "Fail").AddComponent<Collider> ());
-		Assert.Equal (0f, control.GetComponent<Animation> () ["Take 001"].speed);
+		AnimationState take = control.GetComponent<Animation> () ["Take 001"];
+		float stopped = take.time;
 		Run (0.9f);
+		Assert.Equal ((0f, stopped), (take.speed, take.time));
 		Assert.False (Shown ("FailScreen"));
 		Run (0.2f);
 		Assert.True (Shown ("FailScreen"));
@@ -246,6 +251,9 @@ public class ControlTests
 		Assert.Equal (5f, container.transform.position.y);
 		Run (3.1f);
 		Assert.True (Shown ("SuccessScreen"));
+		Assert.Equal (9, PlayerPrefs.GetInt ("UnlockedLevels"));
+		container.AddComponent<ContainerCollide> ().SendMessage ("OnTriggerEnter", Find ("Yard").GetComponent<Collider> ());
+		Run (3.1f);
 		Assert.Equal (9, PlayerPrefs.GetInt ("UnlockedLevels"));
 	}
 

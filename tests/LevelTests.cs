@@ -90,6 +90,9 @@ public class LevelTests
 			Assert.False (Shown ("SuccessScreen") || Shown ("PlayButton") || Shown ("MapCamera"));
 			Assert.Equal ((ads + 1, 0f, 1), (AdMob.interstitials, Time.timeScale, PlayerPrefs.GetInt ("UnlockedLevels")));
 		}
+		Find ("Script").GetComponent<PauseMenuButtons> ().RestartPressed ();
+		Run (1);
+		Assert.False (Shown ("FailScreen"));
 	}
 
 	[Fact]

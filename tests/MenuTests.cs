@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using static Game;
 using static Scenes;
@@ -73,19 +72,9 @@ public class MenuTests
 	{
 		Fresh ();
 		PlayerPrefs.SetInt ("UnlockedLevels", unlocked);
-		LevelSelection carousel = Make ("Carousel").AddComponent<LevelSelection> ();
-		carousel.Levels = new Sprite[10];
-		for (int i = 0; i < 10; i++)
-			carousel.Levels [i] = new Sprite { name = "Level" + (i + 1) };
-		carousel.sp = Make ("Preview").AddComponent<Image> ();
-		carousel.LevelNo = Make ("LevelNo").AddComponent<Text> ();
-		carousel.loadingIMg = Make ("Loading");
-		carousel.farBtn = Make ("Forward");
-		carousel.BackBtn = Make ("Back");
-		carousel.LockBtn = Make ("Lock");
-		carousel.SelectBtn = Make ("Select");
+		Load ("LevelSelection");
 		Frame ();
-		return carousel;
+		return Object.FindObjectOfType<LevelSelection> ();
 	}
 
 	[Fact]
@@ -152,6 +141,7 @@ public class MenuTests
 		Assert.True (Find ("Script"));
 		Object.FindObjectOfType<PauseMenuButtons> ().NextPressed ();
 		Frame ();
-		Assert.Equal ("LevelSelection", Application.loadedLevelName);
+		Frame ();
+		Assert.Equal (("LevelSelection", "Level  1"), (Application.loadedLevelName, Game.Text ("LevelNo")));
 	}
 }
