@@ -12,13 +12,15 @@ public class LevelSelection : MonoBehaviour
 		public Text LevelNo;
 		int levelDisplay;
 		/// <summary>
-		/// Starts on the highest unlocked level; a stored value of 0 skips the sprite so Levels is
-		/// not indexed at minus one.
+		/// Starts on the highest unlocked level; a stored value past Levels.Length (all ten won)
+		/// starts on the last level, and 0 skips the sprite so Levels is not indexed at minus one.
 		/// </summary>
 		void Start()
 		{
 				StaticVariables.reset();
 				levelDisplay = PlayerPrefs.GetInt (StaticVariables.LevelsPrefs);
+				if (levelDisplay > Levels.Length)
+						levelDisplay = Levels.Length;
 				StaticVariables.levelId = levelDisplay;
 				if (levelDisplay > 0) {
 						sp.GetComponent<Image> ().overrideSprite = Levels [levelDisplay - 1];

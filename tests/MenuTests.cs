@@ -111,6 +111,9 @@ public class MenuTests
 		}
 		Assert.False (Shown ("Forward"));
 		Assert.True (Shown ("Back"));
+		carousel = Carousel (11);
+		Assert.Equal (("Level10", "Level  10"), (carousel.sp.overrideSprite.name, carousel.LevelNo.text));
+		Assert.False (Shown ("Forward"));
 		carousel = Carousel (0);
 		Assert.Null (carousel.sp.overrideSprite);
 		Assert.Null (carousel.LevelNo.text);
