@@ -113,8 +113,8 @@ public class TeleScopeRotation : MonoBehaviour,IPointerDownHandler ,IPointerUpHa
         }
         if (down)
         {
-            // This tests the raw 0..360 angle rather than i, so the limit is 355 on that scale.
-            if (rotateObject.transform.localEulerAngles.x <= 355)
+            // Tested on the signed value like the other limits; -5 is 355 on the raw scale.
+            if (i <= -5)
             {
                 rotateObject.transform.localEulerAngles = new Vector3(rotateObject.transform.localEulerAngles.x + 0.15f, rotateObject.transform.localEulerAngles.y, rotateObject.transform.localEulerAngles.z);
             }

@@ -262,17 +262,18 @@ public class ControlTests
 	{
 		Level (8);
 		Transform arm = Make ("Arm").transform, box = Make ("Box").transform;
-		Transform cabin = Make ("Cabin").transform, lift = Make ("Lift").transform;
+		Transform cabin = Make ("Cabin").transform, lift = Make ("Lift").transform, rest = Make ("Rest").transform;
 		box.localPosition = new Vector3 (-2, 0, 0);
 		box.Rotate (0, -90, 0);
 		lift.localPosition = new Vector3 (0, 19, 0);
-		foreach (string tag in new[] { "Up", "HeightUp", "Right", "ForkDown" }) {
+		foreach (string tag in new[] { "Up", "HeightUp", "Right", "ForkDown", "Down" }) {
 			TeleScopeRotation button = Make (tag, null, true, tag).AddComponent<TeleScopeRotation> ();
-			(button.rotateObject, button.Box, button.MainObwerVagan, button.ForkLift) = (arm, box, cabin, lift);
+			(button.rotateObject, button.Box, button.MainObwerVagan, button.ForkLift) = (tag == "Down" ? rest : arm, box, cabin, lift);
 			button.OnPointerDown (null);
 		}
 		Run (8);
 		Assert.InRange (arm.localEulerAngles.x, 309.8f, 310.1f);
+		Assert.Equal (0f, rest.localEulerAngles.x);
 		Assert.InRange (box.localPosition.x, -3.52f, -3.5f);
 		Assert.InRange (cabin.localEulerAngles.y, 67f, 67.2f);
 		Assert.InRange (lift.localPosition.y, 18.09f, 18.11f);
