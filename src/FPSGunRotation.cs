@@ -23,7 +23,6 @@ public class FPSGunRotation : MonoBehaviour
 				int fingerCount = Input.touchCount;
 				if (Input.touchCount > 0) {
 					for (int i = 0; i < fingerCount; i++) {
-					Touch tch = Input.GetTouch(i);
 					// Every touch adds its vertical drag, so two fingers tilt twice as fast.
 					rotationY += Input.GetTouch (i).deltaPosition.y * sensitivityY;
 						// Pitch stays within ±60 by default; it is negated so dragging up tilts

@@ -16,7 +16,6 @@ public class ShootBullet1 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        bool HitDetect = false;
         // Logs every frame while a finger is on the screen, not only on first contact.
         if (Input.touchCount > 0)
         {

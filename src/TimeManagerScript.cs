@@ -33,25 +33,15 @@ public class TimeManagerScript : MonoBehaviour
     string ToHourseMinutesSeconds(float seconds)
     {
         float fieldTime = seconds % 60;
-        float fieldDecimal = fieldTime * 1000;
-        fieldDecimal %= 100;
         int minutes = (int)seconds / 60;
-        int hours = minutes / 60;
-        System.String Dots = " ";
-        Dots = ":";
 
-        return ToDualDigit(minutes) + Dots + ToDualDigit((int)fieldTime);
+        return ToDualDigit(minutes) + ":" + ToDualDigit((int)fieldTime);
     }
 
     string ToMinutesSeconds(float seconds)
     {
         float fieldTime = seconds % 60;
-        float fieldDecimal = fieldTime * 1000;
-        fieldDecimal %= 100;
         int minutes = (int)seconds / 60;
-        int hours = minutes / 60;
-        System.String Dots = " ";
-        Dots = ":";
 
         if (!ToDualDigit((int)fieldTime).Equals("00"))
             return ToDualDigit(minutes) + "Min, " + ToDualDigit((int)fieldTime) + "Sec";

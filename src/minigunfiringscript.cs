@@ -45,8 +45,6 @@ public class minigunfiringscript : MonoBehaviour {
 	}
 	public void FireShots()
 	{
-		Transform camTrans = playerCamera.transform;
-		
 		// Viewport (0.5, 0.5) is the screen centre whatever the resolution, so shots follow the
 		// crosshair.
 		Ray screenCenter = playerCamera.ViewportPointToRay(new Vector3(0.5f , 0.5f));
