@@ -115,7 +115,7 @@ public class GameManagerScript : MonoBehaviour {
 	{
 		switch (StaticVariables.levelId) {
 		case 1:
-			StaticVariables.PlayerHealth = 100;
+			StaticVariables.PlayerHealth = StaticVariables.Max_PlayerHealth;
 			StaticVariables.targetTime = 190f;
 			StaticVariables.TotalSoldier = 5;
 			StaticVariables.SoldierDeathCount = 0;
@@ -124,7 +124,7 @@ public class GameManagerScript : MonoBehaviour {
 			Time.timeScale = 1;
 			break;
 		case 2:
-			StaticVariables.PlayerHealth = 100;
+			StaticVariables.PlayerHealth = StaticVariables.Max_PlayerHealth;
 			StaticVariables.targetTime = 190f;
 			StaticVariables.TotalSoldier = 8;
 			StaticVariables.SoldierDeathCount = 0;
@@ -133,7 +133,7 @@ public class GameManagerScript : MonoBehaviour {
 			Time.timeScale = 1;
 			break;
 		case 3:
-			StaticVariables.PlayerHealth = 100;
+			StaticVariables.PlayerHealth = StaticVariables.Max_PlayerHealth;
 			StaticVariables.targetTime = 190f;
 			 StaticVariables.TotalSoldier = 6;
 			StaticVariables.SoldierDeathCount = 0;
@@ -145,7 +145,7 @@ public class GameManagerScript : MonoBehaviour {
 			Level3Intialize ();
 			break;
 		case 4:
-			StaticVariables.PlayerHealth = 100;
+			StaticVariables.PlayerHealth = StaticVariables.Max_PlayerHealth;
 			StaticVariables.targetTime = 190f;
 			StaticVariables.TotalSoldier = 8;
 			StaticVariables.SoldierDeathCount = 0;
@@ -157,7 +157,7 @@ public class GameManagerScript : MonoBehaviour {
 			Level4Intialize ();
 			break;
 		case 5:
-			StaticVariables.PlayerHealth = 100;
+			StaticVariables.PlayerHealth = StaticVariables.Max_PlayerHealth;
 			StaticVariables.targetTime = 190f;
 			StaticVariables.TotalSoldier =7;
 			StaticVariables.SoldierDeathCount = 0;
@@ -166,7 +166,7 @@ public class GameManagerScript : MonoBehaviour {
 			Level5Intialize ();
 			break;
 		case 6:
-			StaticVariables.PlayerHealth = 100;
+			StaticVariables.PlayerHealth = StaticVariables.Max_PlayerHealth;
 			StaticVariables.targetTime = 190f;
 			StaticVariables.TotalSoldier = 9;
 			StaticVariables.SoldierDeathCount = 0;
@@ -177,7 +177,7 @@ public class GameManagerScript : MonoBehaviour {
 			Level6Intialize ();
 			break;
 		case 7:
-			StaticVariables.PlayerHealth = 100;
+			StaticVariables.PlayerHealth = StaticVariables.Max_PlayerHealth;
 			StaticVariables.targetTime = 200;
 			StaticVariables.TotalSoldier = 5;
 			StaticVariables.SoldierDeathCount = 0;
@@ -188,7 +188,7 @@ public class GameManagerScript : MonoBehaviour {
 			Level7Intialize ();
 			break;
 		case 8:
-			StaticVariables.PlayerHealth = 100;
+			StaticVariables.PlayerHealth = StaticVariables.Max_PlayerHealth;
 			StaticVariables.targetTime = 240;
 			StaticVariables.TotalSoldier = 10;
 			StaticVariables.SoldierDeathCount = 0;
@@ -199,7 +199,7 @@ public class GameManagerScript : MonoBehaviour {
 			Level8Intialize ();
 			break;
 		case 9:
-			StaticVariables.PlayerHealth = 100;
+			StaticVariables.PlayerHealth = StaticVariables.Max_PlayerHealth;
 			StaticVariables.targetTime = 240;
 			StaticVariables.TotalSoldier = 8;
 			StaticVariables.SoldierDeathCount = 0;
@@ -210,7 +210,7 @@ public class GameManagerScript : MonoBehaviour {
 			Level9Intialize ();
 			break;
 		case 10:
-			StaticVariables.PlayerHealth = 100;
+			StaticVariables.PlayerHealth = StaticVariables.Max_PlayerHealth;
 			StaticVariables.targetTime = 240;
 			StaticVariables.TotalSoldier = 12;
 			StaticVariables.SoldierDeathCount = 0;
