@@ -100,13 +100,13 @@ public class TeleScopeRotation : MonoBehaviour,IPointerDownHandler ,IPointerUpHa
     {
         // localEulerAngles are 0..360. Values above 180 become negative so limits can be
         // symmetric, e.g. 350 becomes -10.
-        float i = rotateObject.transform.localEulerAngles.x;
-        i = (i > 180) ? i - 360 : i;
+        float pitch = rotateObject.transform.localEulerAngles.x;
+        pitch = (pitch > 180) ? pitch - 360 : pitch;
         if (Up)
         {
             // Tilt steps 0.15 degrees per frame, so speed follows frame rate. The Box and fork
             // moves use deltaTime instead.
-            if (i > -50)
+            if (pitch > -50)
             {
                 rotateObject.transform.localEulerAngles = new Vector3(rotateObject.transform.localEulerAngles.x - 0.15f, rotateObject.transform.localEulerAngles.y, rotateObject.transform.localEulerAngles.z);
             }
@@ -114,7 +114,7 @@ public class TeleScopeRotation : MonoBehaviour,IPointerDownHandler ,IPointerUpHa
         if (down)
         {
             // Tested on the signed value like the other limits; -5 is 355 on the raw scale.
-            if (i <= -5)
+            if (pitch <= -5)
             {
                 rotateObject.transform.localEulerAngles = new Vector3(rotateObject.transform.localEulerAngles.x + 0.15f, rotateObject.transform.localEulerAngles.y, rotateObject.transform.localEulerAngles.z);
             }
@@ -137,13 +137,13 @@ public class TeleScopeRotation : MonoBehaviour,IPointerDownHandler ,IPointerUpHa
                 Box.transform.Translate(-Vector3.forward * 1 * Time.deltaTime);
             }
         }
-        float i0 = MainObwerVagan.transform.localEulerAngles.y;
-        i0 = (i0 > 180) ? i0 - 360 : i0;
+        float yaw = MainObwerVagan.transform.localEulerAngles.y;
+        yaw = (yaw > 180) ? yaw - 360 : yaw;
         if (Right)
         {
             
             // Yaw stays between -70 and 67 degrees, tested on the signed value.
-            if (i0 < 67)
+            if (yaw < 67)
             {
             
 
@@ -152,7 +152,7 @@ public class TeleScopeRotation : MonoBehaviour,IPointerDownHandler ,IPointerUpHa
         }
         if (Left)
         {
-            if (i0 > -70)
+            if (yaw > -70)
             {
         
                 MainObwerVagan.transform.localEulerAngles = new Vector3(MainObwerVagan.transform.localEulerAngles.x, MainObwerVagan.transform.localEulerAngles.y - 0.15f, MainObwerVagan.transform.localEulerAngles.z);
